@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-public class ConvertHelpers
+public static class ConvertHelpers
 {
     /// <summary>
     /// Each byte becomes one char by its code value (0-255), so a reply of 0x41 0x42 shows as "AB";
@@ -15,7 +15,7 @@ public class ConvertHelpers
         return tmp;
     }
 
-    public static byte[] ConvertHexStringToByteArray(string hexString)
+    public static byte[] ConvertHexStringToByteArray(this string hexString)
     {
         // Two hex digits per byte, so an odd length is rejected before parsing; an empty string
         // gives an empty array.
@@ -34,7 +34,7 @@ public class ConvertHelpers
         }
         return returnBytes;
     }
-    public static string ConvertByteArrayToHexString(byte[] buf)
+    public static string ConvertByteArrayToHexString(this byte[] buf)
     {
         var str = "";
         string sMask = @"0123456789ABCDEF";

@@ -13,7 +13,7 @@ namespace HF_Demo
 {
     public sealed partial class ReadIDForm : Form 
     {
-        private readonly Dalsavan.RFID.HF.Reader _reader;
+        private readonly Psion.RFID.HF.Reader _reader;
 
         private bool _btRdStatus;                            //Read Button Status
         private int _column;                                 //List View Column
@@ -33,7 +33,7 @@ namespace HF_Demo
         ///
         /// ReadIDForm Constructor: Define and initialaze class field
         /// </summary>
-        public ReadIDForm(Dalsavan.RFID.HF.Reader reader)
+        public ReadIDForm(Psion.RFID.HF.Reader reader)
         {
             InitializeComponent();
             // The main menu is only kept on Windows Mobile devices.

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Psion.RFID.HF;
-using PsionRFIDDemo.Helpers;
 
 namespace HF_Demo
 {
@@ -371,6 +370,8 @@ namespace HF_Demo
             script_stopWatch.Start();
             for(int i = 0; i < _currentScript.Tasks.Count; ++i)
             {
+                // The step's own data, put back once the step has run with a chained value.
+                var stepData = _currentScript.Tasks[i].Data;
                 PrintLine("** " + _currentScript.Tasks[i].Name + " **", Color.Black, Color.LightGray);
                 if(!_currentScript.Tasks[i].TaskDescription.Equals("") && !_currentScript.Tasks[i].TaskDescription.Equals("No desc."))
                 {
@@ -403,8 +404,7 @@ namespace HF_Demo
                                 return;
                             }
                             string stripped = resultString.Substring(lead, resultString.Length - lead - trail);
-                            // Appending changes the step in the loaded script, so running the same
-                            // script again appends the chained value once more.
+                            // Appended for this run only: the step's own data is put back after it.
                             _currentScript.Tasks[i].Data += stripped;
 
                         }
@@ -423,6 +423,10 @@ namespace HF_Demo
                     // RunTask rethrows only when "Stop after error" is checked; any exception ends
                     // the run.
                     break;  
+                }
+                finally
+                {
+                    _currentScript.Tasks[i].Data = stepData;
                 }
             }
             script_stopWatch.Stop();

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using PsionRFIDDemo;
 using System.Xml.Serialization;
-using PsionTeklogix.RFID.Reader;
-using PsionTeklogix.RFID.Tag;
 
 
 namespace HF_Wedge
@@ -105,7 +103,7 @@ namespace HF_Wedge
 
             if (!CommonFunctions.isPrintableChar(_newAction.fieldSizeAndChars.PrefixChar))
             {
-                lbl_prfx.Text = KeyHandler.VirtualKeys.GetName((int)_newAction.fieldSizeAndChars.PrefixChar);
+                lbl_prfx.Text = PsionRFIDDemo.KeyHandler.VirtualKeys.GetName((int)_newAction.fieldSizeAndChars.PrefixChar);
             }
             else
             {
@@ -114,7 +112,7 @@ namespace HF_Wedge
 
             if (!CommonFunctions.isPrintableChar(_newAction.fieldSizeAndChars.SuffixChar))
             {
-                lbl_sfx.Text = KeyHandler.VirtualKeys.GetName((int)_newAction.fieldSizeAndChars.SuffixChar);
+                lbl_sfx.Text = PsionRFIDDemo.KeyHandler.VirtualKeys.GetName((int)_newAction.fieldSizeAndChars.SuffixChar);
             }
             else
             {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using PsionTeklogix.Barcode;
 using PsionTeklogix.Keyboard;
 using Microsoft.Win32;
 using PsionTeklogix.Trigger;
-using RFIDDriver;
 
 namespace HF_Wedge
 {

@@ -169,7 +169,7 @@ namespace HF_Wedge {
 
 		public string DoAction(ScanProfile.Action ac) {
 			switch (ac.ReadType) {
-				case ReadType.TagID:
+				case ReadType.READ_ID:
 					return RFID_Read_Functions.ReadTagID(_reader, ac);
 				case ReadType.CUSTOM:
 					return RFID_Read_Functions.CustomAction(_reader, ac);

@@ -58,13 +58,14 @@ namespace HF_Wedge
                         if (kwSettings.AutoConnect)
                         {
                             // Auto-connect runs with the window hidden on a bare message loop;
-                            // otherwise it is a modal dialog disposed on close.
+                            // otherwise the window is shown on one, disposed on close.
                             w.Hide();
                             ApplicationEx.Run();
                         }
                         else
                         {
-                            w.ShowDialog();
+                            w.Show();
+                            ApplicationEx.Run();
                             w.Dispose();
                         }
                     }

@@ -1,0 +1,37 @@
+#!/usr/bin/env bash
+# Stand-in for the handheld: fills in the device's environment where it is unset (WAP4_OEMINFO,
+# WAP4_DIR, MONO_REGISTRY_PATH, MONO_IOMAP), seeds the device's registry with the RFID driver's
+# and the barcode driver's keys where they are absent, and runs HF Demo or the HF Keyboard Wedge.
+set -eu
+root=$(cd "$(dirname "$0")/.." && pwd)
+case "${1:-}" in
+    demo) exe="$root/001_HFDemo/bin/Debug/net48/HF_Demo.exe" ;;
+    wedge) exe="$root/002_HFWedge/bin/Debug/net48/HF_Wedge.exe" ;;
+    *) echo "usage: stubs/start.sh demo|wedge" >&2; exit 2 ;;
+esac
+export WAP4_OEMINFO="${WAP4_OEMINFO-WORKABOUT PRO 7528}"
+export WAP4_DIR="${WAP4_DIR:-$HOME/.wap4}"
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$WAP4_DIR/registry}"
+export MONO_IOMAP=all
+mkdir -p "$WAP4_DIR/StartUp"
+
+# seed KEY NAME:TYPE:VALUE...: a registry key in Mono's layout, written only where absent.
+seed() {
+    local dir="$MONO_REGISTRY_PATH/LocalMachine/$(echo "$1" | tr 'A-Z\\' 'a-z/')"
+    shift
+    [ -e "$dir/values.xml" ] && return 0
+    mkdir -p "$dir"
+    {
+        echo "<values>"
+        for value in "$@"; do
+            IFS=: read -r name type text <<< "$value"
+            echo "<value name=\"$name\" type=\"$type\">$text</value>"
+        done
+        echo "</values>"
+    } > "$dir/values.xml"
+}
+seed 'SOFTWARE\PsionTeklogix\RFIDDevice' Module:string:HF-M1 DllVersion:string:1.0.0 ComPort:int:5
+seed 'SOFTWARE\PsionMiritix\RFIDDevice' Module:string:HF-M1 DllVersion:string:1.0.0
+seed 'Drivers\BuiltIn\BarCodeReader\Settings' Triggers:int:7936
+
+exec mono "$exe"
