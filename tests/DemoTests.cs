@@ -61,7 +61,7 @@ namespace Tests
         private static T Shown<T>(T form) where T : Form
         {
             form.Show();
-            Ui.Pump(50);
+            Ui.Pump(120);
             return form;
         }
 

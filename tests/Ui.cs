@@ -34,6 +34,7 @@ namespace Tests
 
         private static readonly Queue<Action<Form>> Steps = new Queue<Action<Form>>();
         private static DateTime _deadline = DateTime.MaxValue;
+        private static Exception _stepError;
         private static readonly HashSet<Form> Seen = new HashSet<Form>();
         private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
 
@@ -71,6 +72,8 @@ namespace Tests
                         Reset();
                         _deadline = DateTime.Now.AddSeconds(60);
                         test();
+                        if (_stepError != null)
+                            ExceptionDispatchInfo.Capture(_stepError).Throw();
                     }
                     catch (Exception e)
                     {
@@ -84,8 +87,8 @@ namespace Tests
                         done.Set();
                     }
                 });
-                if (!done.Wait(TimeSpan.FromMinutes(2)))
-                    throw new TimeoutException("The test did not end");
+                if (!done.Wait(TimeSpan.FromSeconds(90)))
+                    throw new TimeoutException("The test did not end: " + string.Join(" | ", Messages));
             }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
@@ -95,6 +98,7 @@ namespace Tests
         {
             Messages.Clear();
             Steps.Clear();
+            _stepError = null;
             Seen.Clear();
             Answer = text => DialogResult.Yes;
             Environment.SetEnvironmentVariable("WAP4_OEMINFO", Oem);
@@ -194,10 +198,11 @@ namespace Tests
                 Messages.Add("Timed out");
                 foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                     form.Close();
+                Application.ExitThread();
             }
             foreach (var form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!form.Visible || !Seen.Add(form))
+                if (!form.Visible || form.GetType().Name == "BalloonWindow" || !Seen.Add(form))
                     continue;
                 var dialog = form;
                 // A dialog shown again (file dialogs are) is answered again.
@@ -208,10 +213,10 @@ namespace Tests
                     Messages.Add(text);
                     var answer = Answer(text);
                     var buttons = Get<Button[]>(dialog, "buttons").Where(b => b != null).ToList();
-                    var button = buttons.FirstOrDefault(b => b.DialogResult == answer) ?? buttons[0];
+                    var button = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == answer.ToString()) ?? buttons[0];
                     dialog.BeginInvoke(new Action(button.PerformClick));
                 }
-                else if (Steps.Count > 0 && (dialog.Modal || dialog.GetType().Namespace == "HF_Demo"))
+                else if (Steps.Count > 0)
                 {
                     var step = Steps.Dequeue();
                     dialog.BeginInvoke(new Action(() =>
@@ -223,6 +228,7 @@ namespace Tests
                         catch (Exception error)
                         {
                             Messages.Add("Step failed: " + error);
+                            _stepError = _stepError ?? error;
                             dialog.Close();
                         }
                     }));

@@ -72,10 +72,10 @@ namespace HF_Wedge
         {
             InitializeComponent();
             Height = Screen.PrimaryScreen.WorkingArea.Height;
-            _newAction = new ScanProfile.Action();
-            // The passed action replaces the fresh one, so edits go straight into the caller's
-            // object even when the dialog is cancelled.
-            _newAction = ac;
+            // A copy of the caller's action, so that Cancel leaves that one as it was.
+            _newAction = new ScanProfile.Action { ReadType = ac.ReadType, Display = ac.Display };
+            _newAction.fieldSizeAndChars.PrefixChar = ac.fieldSizeAndChars.PrefixChar;
+            _newAction.fieldSizeAndChars.SuffixChar = ac.fieldSizeAndChars.SuffixChar;
             _isOkButtonPressed = false;
             LoadActionValue();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using PsionTeklogix.Trigger;
@@ -370,8 +371,9 @@ namespace HF_Wedge
             {
                 if (listView1.Items.Count != 0)
                 {
-                    // Each index is removed from both listView1 and Actions to keep them aligned.
-                    foreach (int indexes in listView1.SelectedIndices)
+                    // Each index is removed from both listView1 and Actions to keep them aligned,
+                    // from the last one up so that the indexes still to remove stay valid.
+                    foreach (int indexes in listView1.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToList())
                     {
                         listView1.Items.RemoveAt(indexes);
                         Actions.RemoveAt(indexes);

@@ -170,7 +170,8 @@ namespace HF_Wedge
 				{
 					var directory=Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName;
 			        directory=Path.GetDirectoryName(directory)+"/Profiles/";
-				    foreach (int index in listView1.SelectedIndices)
+				    // The rows go from the last one up, so the indexes still to remove stay valid.
+				    foreach (int index in listView1.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToList())
 				    {
 			        	var profileName=_listScanProfile[index].ProfileName;
 			        	CommonFunctions.removeWhiteSpaceInString(ref profileName);
