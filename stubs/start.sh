@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Stand-in for the handheld: fills in the device's environment where it is unset (WAP4_OEMINFO,
-# WAP4_DIR, MONO_REGISTRY_PATH, MONO_IOMAP), seeds the device's registry with the RFID driver's
-# and the barcode driver's keys where they are absent, and runs HF Demo or the HF Keyboard Wedge.
+# WAP4_DIR, MONO_REGISTRY_PATH, MONO_IOMAP), seeds a new device registry with the RFID driver's
+# and the barcode driver's keys, and runs HF Demo or the HF Keyboard Wedge.
 set -eu
 root=$(cd "$(dirname "$0")/.." && pwd)
 case "${1:-}" in
@@ -15,11 +15,10 @@ export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$WAP4_DIR/registry}"
 export MONO_IOMAP=all
 mkdir -p "$WAP4_DIR/StartUp"
 
-# seed KEY NAME:TYPE:VALUE...: a registry key in Mono's layout, written only where absent.
+# seed KEY NAME:TYPE:VALUE...: a registry key in Mono's layout, on a device whose registry is new.
 seed() {
     local dir="$MONO_REGISTRY_PATH/LocalMachine/$(echo "$1" | tr 'A-Z\\' 'a-z/')"
     shift
-    [ -e "$dir/values.xml" ] && return 0
     mkdir -p "$dir"
     {
         echo "<values>"
@@ -30,8 +29,10 @@ seed() {
         echo "</values>"
     } > "$dir/values.xml"
 }
-seed 'SOFTWARE\PsionTeklogix\RFIDDevice' Module:string:HF-M1 DllVersion:string:1.0.0 ComPort:int:5
-seed 'SOFTWARE\PsionMiritix\RFIDDevice' Module:string:HF-M1 DllVersion:string:1.0.0
-seed 'Drivers\BuiltIn\BarCodeReader\Settings' Triggers:int:7936
+if [ ! -d "$MONO_REGISTRY_PATH/LocalMachine" ]; then
+    seed 'SOFTWARE\PsionTeklogix\RFIDDevice' Module:string:HF-M1 DllVersion:string:1.0.0 ComPort:int:5
+    seed 'SOFTWARE\PsionMiritix\RFIDDevice' Module:string:HF-M1 DllVersion:string:1.0.0
+    seed 'Drivers\BuiltIn\BarCodeReader\Settings' Triggers:int:7936
+fi
 
 exec mono "$exe"

@@ -276,6 +276,19 @@ namespace Tests
                 Assert.Empty(Consumers(Keyboard.TranslateToTriggerID(Key.KEY_91)));
                 Assert.Equal(new[] { "All profiles are already created. Please edit them.", "Are you sure you want to remove action?" },
                              Ui.Messages.Distinct().Take(2));
+
+                // Removing every profile removes their files.
+                SaveProfiles(Profile("RFID", Key.KEY_90, true), Profile("RFID2", Key.KEY_91, true));
+                window = Window(Settings());
+                Ui.Dialogs(editor =>
+                {
+                    foreach (ListViewItem row in Ui.Get<ListView>(editor, "listView1").Items)
+                        row.Selected = true;
+                    Ui.Click(editor, "bt_rmv");
+                    Ui.Click(editor, "bt_OK");
+                });
+                Ui.Click(window, "bt_profile");
+                Assert.Empty(Directory.GetFiles(Path.Combine(Ui.Bin, "Profiles")));
             });
         }
 

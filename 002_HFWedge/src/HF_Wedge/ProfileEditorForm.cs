@@ -175,8 +175,7 @@ namespace HF_Wedge
 				    {
 			        	var profileName=_listScanProfile[index].ProfileName;
 			        	CommonFunctions.removeWhiteSpaceInString(ref profileName);
-			        	directory=directory+profileName+".xml";
-			        	File.Delete(directory);
+			        	File.Delete(directory+profileName+".xml");
 				    	listView1.Items.RemoveAt(index);
 						_listScanProfile.RemoveAt(index);					
 				    }
