@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in for the handheld: fills in the device's environment where it is unset (WAP4_OEMINFO,
-# WAP4_DIR, MONO_REGISTRY_PATH, MONO_IOMAP), seeds a new device registry with the RFID driver's
-# and the barcode driver's keys, and runs HF Demo or the HF Keyboard Wedge.
+# WAP4_DIR, MONO_REGISTRY_PATH, MONO_IOMAP), gives it a silent speaker (stubs/alsa.conf), seeds a
+# new device registry with the RFID driver's and the barcode driver's keys, and runs HF Demo or the
+# HF Keyboard Wedge.
 set -eu
 root=$(cd "$(dirname "$0")/.." && pwd)
 case "${1:-}" in
@@ -9,10 +10,11 @@ case "${1:-}" in
     wedge) exe="$root/002_HFWedge/bin/Debug/net48/HF_Wedge.exe" ;;
     *) echo "usage: stubs/start.sh demo|wedge" >&2; exit 2 ;;
 esac
-export WAP4_OEMINFO="${WAP4_OEMINFO-WORKABOUT PRO 7528}"
+export WAP4_OEMINFO="${WAP4_OEMINFO-WAP4 7528}"
 export WAP4_DIR="${WAP4_DIR:-$HOME/.wap4}"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$WAP4_DIR/registry}"
 export MONO_IOMAP=all
+export ALSA_CONFIG_PATH="$root/stubs/alsa.conf"
 mkdir -p "$WAP4_DIR/StartUp"
 
 # seed KEY NAME:TYPE:VALUE...: a registry key in Mono's layout, on a device whose registry is new.

@@ -21,7 +21,7 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                Environment.SetEnvironmentVariable("WAP4_OEMINFO", "WORKABOUT PRO 7527");
+                Environment.SetEnvironmentVariable("WAP4_OEMINFO", "WAP4 7527");
                 RunDemo();
                 Environment.SetEnvironmentVariable("WAP4_OEMINFO", Ui.Oem);
                 using (new AppExecutionManager("HF Demo"))
@@ -32,7 +32,7 @@ namespace Tests
                 RunDemo();
                 Assert.Equal(new[]
                 {
-                    "This device is not a WAP4. It will not be able to start this demo. Please check and get the good installer. Current device is WORKABOUT PRO 7527",
+                    "This device is not a WAP4. It will not be able to start this demo. Please check and get the good installer. Current device is WAP4 7527",
                     "HF Demo already running",
                     "HF Keyboard Wedge is running, you should close it before to start the HF Demo",
                     "Please install the RFID driver CAB file before to execute the demo"

@@ -22,7 +22,7 @@ namespace Tests
     /// </summary>
     public static class Ui
     {
-        public const string Oem = "WORKABOUT PRO 7528";
+        public const string Oem = "WAP4 7528";
         public static readonly string Dir = Path.Combine(Path.GetTempPath(), "wap4-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string Bin = Path.GetDirectoryName(typeof(HF_Wedge.MainWindow).Assembly.Location);
 
@@ -44,6 +44,7 @@ namespace Tests
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Dir, true);
             Environment.SetEnvironmentVariable("WAP4_DIR", Dir);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Bin, "alsa.conf"));
             var thread = new Thread(() =>
             {
                 Application.ThreadException += (sender, e) => Messages.Add("Unhandled: " + e.Exception);

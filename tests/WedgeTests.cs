@@ -107,7 +107,7 @@ namespace Tests
         {
             RunWedge(() =>
             {
-                Environment.SetEnvironmentVariable("WAP4_OEMINFO", "WORKABOUT PRO 7527");
+                Environment.SetEnvironmentVariable("WAP4_OEMINFO", "WAP4 7527");
                 RunWedgeProgram();
                 Environment.SetEnvironmentVariable("WAP4_OEMINFO", Ui.Oem);
                 using (new AppExecutionManager("HF Demo"))
@@ -116,7 +116,7 @@ namespace Tests
                     RunWedgeProgram();
                 Assert.Equal(new[]
                 {
-                    "This device is not a WAP4. It will not be able to start this demo. Please check and get the good installer. Current device is WORKABOUT PRO 7527",
+                    "This device is not a WAP4. It will not be able to start this demo. Please check and get the good installer. Current device is WAP4 7527",
                     "HF Demo is running, you should close it before to start the HF Keyboard Wedge",
                     "HF Keyboard Wedge already running"
                 }, Ui.Messages);

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using PsionTeklogix.Keyboard;
 
 namespace PsionTeklogix.Keyboard
@@ -191,12 +192,16 @@ namespace PsionTeklogix.Power
     public static class PowerManagement
     {
         /// <summary>
-        /// The device restarts: here the program ends.
+        /// The device restarts: here the program ends at once. Environment.Exit can hang under Mono
+        /// (its finalizer thread loops in XPending), so the process ends through libc's _exit.
         /// </summary>
         public static void WarmBoot()
         {
             Console.WriteLine("Warm boot: the device restarts.");
-            Environment.Exit(0);
+            _exit(0);
         }
+
+        [DllImport("libc")]
+        private static extern void _exit(int status);
     }
 }
