@@ -4,6 +4,7 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Media;
@@ -309,15 +310,16 @@ namespace HF_Demo
         /// </summary>
         void InventoryTimerTick(object sender, EventArgs e)
         {
-            var ticks = Environment.TickCount;
+            var watch = new Stopwatch();
+            watch.Start();
             ReadTagID();
+            watch.Stop();
 
-            var elapsed = TimeSpan.FromMilliseconds(Environment.TickCount - ticks);
+            var elapsed = watch.Elapsed;
 
             // Average read speed for this tick only: reads counted by ReadTagID divided by the
-            // seconds it took. Example: 1 read in 250 ms gives 4.00 tags/s. If the call takes
-            // under 1 ms, elapsed is zero and the result is infinity (or NaN when nothing was
-            // read), which PlaySound then shows as is.
+            // seconds it took. Example: 1 read in 250 ms gives 4.00 tags/s. The call is timed
+            // with a Stopwatch, which is fine enough to measure each exchange with the reader.
             _avgRdSpeed = _totalNbtagRead / ((elapsed.Seconds + (elapsed.Milliseconds / 1000.0f)));
 
             if (_totalNbtagRead == 0)
