@@ -364,7 +364,8 @@ namespace Tests
                 Ui.Dialogs(Ui.SaveAs(dialog, path, 1), Ui.SaveAs(dialog, path, 1));
                 Ui.Click(form, "bt_save");
                 Ui.Click(form, "bt_save");
-                Assert.Empty(Ui.Messages);
+                // The second save is to the file the first one wrote: the dialog asks to replace it.
+                Assert.StartsWith("\"" + path + ".txt\"", Ui.Messages.Single());
                 var saved = Directory.GetFiles(Ui.Dir, "about*").Single();
                 var lines = File.ReadAllLines(saved);
                 Assert.Equal(2, lines.Count(l => l == "** READER INFO"));

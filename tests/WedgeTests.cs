@@ -306,6 +306,13 @@ namespace Tests
 
                 Window(Settings());
                 Assert.Single(Ui.Messages);
+
+                // A second profile without barcode support on the same trigger keeps its bit cleared.
+                SaveProfiles(Profile("RFID3", Key.KEY_95, false, Action(ReadType.READ_ID, DisplayType.Hexadecimal, 'a', 'b')),
+                             Profile("RFID4", Key.KEY_95, false, Action(ReadType.READ_ID, DisplayType.Hexadecimal, 'a', 'b')));
+                Window(Settings());
+                Assert.Equal(7936 ^ 0x0800, RegistryTriggers());
+                Assert.Single(Ui.Messages);
             });
         }
 
@@ -474,7 +481,7 @@ namespace Tests
                 Ui.Dialogs(Ui.SaveAs(dialog, path, 1), Ui.SaveAs(dialog, path, 1));
                 Ui.Click(form, "bt_save");
                 Ui.Click(form, "bt_save");
-                var lines = File.ReadAllLines(Directory.GetFiles(Ui.Dir, "wedge-about*").Single());
+                var lines = File.ReadAllLines(path + ".txt");
                 Assert.Equal(2, lines.Count(l => l == "** RFID DRIVER INFO"));
                 Assert.Contains("Driver Vers.: 1.0.0", lines);
             });

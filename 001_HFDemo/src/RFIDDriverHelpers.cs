@@ -10,7 +10,7 @@ public static class RFIDDriverHelpers
     {
         string ret = string.Empty;
         using (RegistryKey theKey =
-            Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("PsionMiritix").OpenSubKey("RFIDDevice"))
+            Registry.LocalMachine.OpenSubKey("SOFTWARE\\PsionMiritix\\RFIDDevice"))
         {
             ret = (string)theKey.GetValue("Module");
         }
@@ -21,7 +21,7 @@ public static class RFIDDriverHelpers
     {
         string ret = string.Empty;
         using (RegistryKey theKey =
-            Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("PsionMiritix").OpenSubKey("RFIDDevice"))
+            Registry.LocalMachine.OpenSubKey("SOFTWARE\\PsionMiritix\\RFIDDevice"))
         {
             ret = (string)theKey.GetValue("DllVersion");
         }

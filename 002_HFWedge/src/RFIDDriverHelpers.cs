@@ -10,9 +10,7 @@ public static class RFIDDriverHelpers
         var reference = string.Empty;
 
         using (var key = Registry.LocalMachine
-            .OpenSubKey("SOFTWARE")
-            .OpenSubKey("PsionTeklogix")
-            .OpenSubKey("RFIDDevice"))
+            .OpenSubKey("SOFTWARE\\PsionTeklogix\\RFIDDevice"))
         {
             if (key != null)
             {
@@ -31,9 +29,7 @@ public static class RFIDDriverHelpers
         var version = string.Empty;
 
         using (var key = Registry.LocalMachine
-            .OpenSubKey("SOFTWARE")
-            .OpenSubKey("PsionTeklogix")
-            .OpenSubKey("RFIDDevice"))
+            .OpenSubKey("SOFTWARE\\PsionTeklogix\\RFIDDevice"))
         {
             if (key != null)
             {

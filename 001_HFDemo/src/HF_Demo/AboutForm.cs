@@ -72,30 +72,32 @@ namespace HF_Demo
 			{
 				try
 				{
-					// ".txt" is always appended, so a name already ending in .txt becomes
-					// "name.txt.txt"; true appends to an existing file so repeated saves
-					// accumulate.
-					_rdFileStream = new StreamWriter(saveFileDialog1.FileName + ".txt", true);
-					_rdFileStream.Flush();
-					_rdFileStream.Write(DateTime.Now);
-					_rdFileStream.WriteLine();
-					_rdFileStream.WriteLine("** DEMO APPLICATION INFO");
-					// The file content comes from the label texts, so it matches what the screen
-					// shows.
-					_rdFileStream.Write(lbl_AppName.Text);
-					_rdFileStream.WriteLine();
-					_rdFileStream.Write(lbl_vers.Text);
-					_rdFileStream.WriteLine();
-					_rdFileStream.WriteLine("** READER INFO");
-					_rdFileStream.Write(lbl_rdrFirmwInfo.Text);
-					_rdFileStream.WriteLine();
-					_rdFileStream.WriteLine("** RFID DRIVER INFO");
-					_rdFileStream.Write(lbl_Module.Text);
-					_rdFileStream.WriteLine();
-					_rdFileStream.Write(lbl_DriverVersion.Text);
-					_rdFileStream.WriteLine();
-					_rdFileStream.Flush();
-					_rdFileStream.Close();
+					// The dialog's name already carries the extension; true appends to an
+					// existing file so repeated saves accumulate. The writer is closed even
+					// when a write fails.
+					using (_rdFileStream = new StreamWriter(saveFileDialog1.FileName, true))
+					{
+						_rdFileStream.Flush();
+						_rdFileStream.Write(DateTime.Now);
+						_rdFileStream.WriteLine();
+						_rdFileStream.WriteLine("** DEMO APPLICATION INFO");
+						// The file content comes from the label texts, so it matches what the screen
+						// shows.
+						_rdFileStream.Write(lbl_AppName.Text);
+						_rdFileStream.WriteLine();
+						_rdFileStream.Write(lbl_vers.Text);
+						_rdFileStream.WriteLine();
+						_rdFileStream.WriteLine("** READER INFO");
+						_rdFileStream.Write(lbl_rdrFirmwInfo.Text);
+						_rdFileStream.WriteLine();
+						_rdFileStream.WriteLine("** RFID DRIVER INFO");
+						_rdFileStream.Write(lbl_Module.Text);
+						_rdFileStream.WriteLine();
+						_rdFileStream.Write(lbl_DriverVersion.Text);
+						_rdFileStream.WriteLine();
+						_rdFileStream.Flush();
+						_rdFileStream.Close();
+					}
 				}
 				catch (Exception ex)
 				{

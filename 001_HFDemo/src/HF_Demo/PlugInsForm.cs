@@ -113,11 +113,11 @@ namespace HF_Demo
                             _lbPlugIns.ForeColor = Color.Green;
                             _lbPlugIns.Text = "Execution succeeded";
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-                            // On a failed run the label keeps the "Executing..." text and only
-                            // turns red.
+                            // A failed run, or a key that finds no plug-in, shows its cause in red.
                             _lbPlugIns.ForeColor = Color.Red;
+                            _lbPlugIns.Text = "Execution failed: " + ex.Message;
                         }
                         _lbPlugIns.Refresh();
                     }

@@ -261,40 +261,43 @@ namespace HF_Demo
                 {
                     if (saveFileDialog1.FilterIndex == 1) // csv export
                     {
-                        // The extension is always appended and the file is opened in append mode,
-                        // so saving again to the same name adds a new block instead of
-                        // overwriting. A name that already ends in ".csv" gets it twice.
-                        _rdFileStream = new StreamWriter(saveFileDialog1.FileName + ".csv", true);
+                        // The dialog's name already carries the extension, and the file the user
+                        // chose is replaced, as the dialog said.
+                        _rdFileStream = new StreamWriter(saveFileDialog1.FileName, false);
                     }
                     else if (saveFileDialog1.FilterIndex == 2) //text
                     {
                         // Any FilterIndex other than 1 or 2 leaves _rdFileStream as before, which
                         // would reuse a closed writer or a null one.
-                        _rdFileStream = new StreamWriter(saveFileDialog1.FileName + ".txt", true);
+                        _rdFileStream = new StreamWriter(saveFileDialog1.FileName, false);
                     }
 
-                    _rdFileStream.Flush();
-                    _rdFileStream.Write(DateTime.Now);
-
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.Write("Number of distinct tag read:" + lbl_SumDistTagRd.Text);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.Write("Number of tag read:" + lbl_SumTagRead.Text);
-                    _rdFileStream.WriteLine();
-
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.Write("TAG ID READ" + "," + "COUNT");
-                    _rdFileStream.WriteLine();
-
-                    // Rows are written in the order shown, so a sorted list is saved sorted.
-                    foreach (ListViewItem lstViewItem in LstVTagRead.Items)
+                    // The writer is closed even when a write fails.
+                    using (_rdFileStream)
                     {
-                        _rdFileStream.Write(lstViewItem.Text + "," + lstViewItem.SubItems[1].Text);
-                        _rdFileStream.WriteLine();
-                    }
+                        _rdFileStream.Flush();
+                        _rdFileStream.Write(DateTime.Now);
 
-                    _rdFileStream.Flush();
-                    _rdFileStream.Close();
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.Write("Number of distinct tag read:" + lbl_SumDistTagRd.Text);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.Write("Number of tag read:" + lbl_SumTagRead.Text);
+                        _rdFileStream.WriteLine();
+
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.Write("TAG ID READ" + "," + "COUNT");
+                        _rdFileStream.WriteLine();
+
+                        // Rows are written in the order shown, so a sorted list is saved sorted.
+                        foreach (ListViewItem lstViewItem in LstVTagRead.Items)
+                        {
+                            _rdFileStream.Write(lstViewItem.Text + "," + lstViewItem.SubItems[1].Text);
+                            _rdFileStream.WriteLine();
+                        }
+
+                        _rdFileStream.Flush();
+                        _rdFileStream.Close();
+                    }
                 }
                 catch (Exception ee)
                 {

@@ -225,11 +225,20 @@ namespace HF_Demo
                     var scriptFiles = scriptDirInfo.GetFiles("*.xml");
                     foreach(var scriptFile in scriptFiles)
                     {
-                        // If Deserialize throws, the stream is not closed, and the outer catch
-                        // stops the loop, so the files after a bad one are skipped.
-                        var stream = new FileStream(scriptFile.FullName, FileMode.Open);
-                        _detectedScripts.Add((Script)serializer.Deserialize(stream));
-                        stream.Close();
+                        // A file that does not deserialize is reported and skipped; the files
+                        // after it are still read.
+                        try
+                        {
+                            using (var stream = new FileStream(scriptFile.FullName, FileMode.Open))
+                            {
+                                _detectedScripts.Add((Script)serializer.Deserialize(stream));
+                                stream.Close();
+                            }
+                        }
+                        catch(Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
                     }
                 }
                 catch(Exception ex)
@@ -397,10 +406,11 @@ namespace HF_Demo
                         if (resultString != "")
                         {
                             // A strip larger than the reply would make Substring throw, so the
-                            // whole run ends here without the end banner.
+                            // whole run ends here, showing its lines without the end banner.
                             if (lead + trail > resultString.Length)
                             {
                                 PrintLine("StripLead/Trail Value Too High", System.Drawing.Color.Red);
+                                ShowPrint();
                                 return;
                             }
                             string stripped = resultString.Substring(lead, resultString.Length - lead - trail);

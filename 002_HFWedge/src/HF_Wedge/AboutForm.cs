@@ -368,32 +368,35 @@ namespace HF_Wedge
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 try
                 {
-                    // The second argument opens the file in append mode, so each save adds a new
-                    // block after earlier ones instead of replacing them.
-                    _rdFileStream = new StreamWriter(saveFileDialog1.FileName + ".txt", true);
-                    _rdFileStream.Flush();
-                    _rdFileStream.Write(System.DateTime.Now);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.WriteLine("** DEMO APPLICATION INFO");
-                    _rdFileStream.Write(lbl_AppName.Text);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.Write(lbl_vers.Text);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.WriteLine("** READER INFO");
-                    _rdFileStream.Write(lbl_rdrFirmwInfo.Text);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.WriteLine("** RFID DRIVER INFO");
-                    _rdFileStream.Write(lbl_Module.Text);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.Write(lbl_DriverVersion.Text);
-                    _rdFileStream.WriteLine();
-                    _rdFileStream.Flush();
-                    _rdFileStream.Close();
+                    // The dialog's name already carries the extension. The second argument opens
+                    // the file in append mode, so each save adds a new block after earlier ones
+                    // instead of replacing them; the writer is closed even when a write fails.
+                    using (_rdFileStream = new StreamWriter(saveFileDialog1.FileName, true))
+                    {
+                        _rdFileStream.Flush();
+                        _rdFileStream.Write(System.DateTime.Now);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.WriteLine("** DEMO APPLICATION INFO");
+                        _rdFileStream.Write(lbl_AppName.Text);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.Write(lbl_vers.Text);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.WriteLine("** READER INFO");
+                        _rdFileStream.Write(lbl_rdrFirmwInfo.Text);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.WriteLine("** RFID DRIVER INFO");
+                        _rdFileStream.Write(lbl_Module.Text);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.Write(lbl_DriverVersion.Text);
+                        _rdFileStream.WriteLine();
+                        _rdFileStream.Flush();
+                        _rdFileStream.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
-                    // Any failure while opening or writing the file is reported only as a message
-                    // box with the exception text.
+                    // Any failure while opening or writing the file is reported as a message box
+                    // with the exception text.
                     MessageBox.Show(ex.Message);
                 }
         }

@@ -84,9 +84,9 @@ namespace HF_Wedge
 
         /// <summary>
         /// Starts from 7936 and clears the bit of each hardware trigger whose profile does not
-        /// support barcode. Example: one non-barcode profile on KEY_90 gives 0x1F00 ^ 0x0100 =
-        /// 0x1E00 (7680). XOR toggles, so a second such profile on the same trigger sets the bit
-        /// again.
+        /// support barcode. Example: one non-barcode profile on KEY_90 gives 0x1F00 less 0x0100 =
+        /// 0x1E00 (7680). A bit is only cleared, so a second such profile on the same trigger
+        /// leaves it cleared.
         /// </summary>
         public static int GetIndepScanCodesFromScanProfiles(List<ScanProfile> listScanProfiles)
         {
@@ -98,19 +98,19 @@ namespace HF_Wedge
                 {
                     if (Keyboard.TranslateToTriggerID(Key.KEY_90) == scanProfile.TriggerID)
                     {
-                        RegistryIndepScanCode = RegistryIndepScanCode ^ (int)IndepScanCodes.Scan;
+                        RegistryIndepScanCode = RegistryIndepScanCode & ~(int)IndepScanCodes.Scan;
                     }
                     if (Keyboard.TranslateToTriggerID(Key.KEY_94) == scanProfile.TriggerID)
                     {
-                        RegistryIndepScanCode = RegistryIndepScanCode ^ (int)IndepScanCodes.SideLeftScan;
+                        RegistryIndepScanCode = RegistryIndepScanCode & ~(int)IndepScanCodes.SideLeftScan;
                     }
                     if (Keyboard.TranslateToTriggerID(Key.KEY_95) == scanProfile.TriggerID)
                     {
-                        RegistryIndepScanCode = RegistryIndepScanCode ^ (int)IndepScanCodes.SideRightScan;
+                        RegistryIndepScanCode = RegistryIndepScanCode & ~(int)IndepScanCodes.SideRightScan;
                     }
                     if (Keyboard.TranslateToTriggerID(Key.KEY_91) == scanProfile.TriggerID)
                     {
-                        RegistryIndepScanCode = RegistryIndepScanCode ^ (int)IndepScanCodes.HandGripScan;
+                        RegistryIndepScanCode = RegistryIndepScanCode & ~(int)IndepScanCodes.HandGripScan;
                     }
                 }
             }

@@ -727,9 +727,9 @@ namespace HF_Wedge {
 				FileStream myFileStream = new FileStream(this._kwSettings.AppPath + "/KWSettings.xml", FileMode.Create);
 				try {
 					mySerializer.Serialize(myFileStream, this._kwSettings);
-					myFileStream.Close();
 				}catch (SerializationException ex) {
 					MessageBox.Show("Serialization Exception" + ex.Message);
+				} finally {
 					myFileStream.Close();
 				}
 			} catch (Exception ex) {
@@ -750,9 +750,10 @@ namespace HF_Wedge {
 					FileInfo[] files = dir.GetFiles("KWSettings.xml");
 					if (files.Length > 0) {
 						foreach (FileInfo file in files) {
-							FileStream fs = new FileStream(file.FullName, FileMode.Open);
-							settings = (KWSettings)x.Deserialize(fs);
-							fs.Close();
+							using (FileStream fs = new FileStream(file.FullName, FileMode.Open)) {
+								settings = (KWSettings)x.Deserialize(fs);
+								fs.Close();
+							}
 						}
 						return true;
 					}
@@ -783,9 +784,10 @@ namespace HF_Wedge {
 					FileInfo[] files = dir.GetFiles("*.xml");
 					
 					foreach (FileInfo file in files) {
-						FileStream fs = new FileStream(file.FullName, FileMode.Open);
-		            	this._lstScanProfile.Add((ScanProfile)x.Deserialize(fs));
-		           		fs.Close();
+						using (FileStream fs = new FileStream(file.FullName, FileMode.Open)) {
+		            		this._lstScanProfile.Add((ScanProfile)x.Deserialize(fs));
+		           			fs.Close();
+						}
 			   		}	
 		        } catch (Exception ex) {
 					if (ex.GetType() == new DirectoryNotFoundException().GetType()) {
@@ -945,7 +947,8 @@ namespace HF_Wedge {
 
 		/// <summary>
 		/// This does not empty the list. Callers clear _lstConsummerTriggerCpl before arming again.
-		/// A failing RemoveMapping is ignored, so the remaining pairs are still processed.
+		/// A failing RemoveMapping is ignored, so the remaining pairs are still processed; each
+		/// TriggerControl is disposed, as arming again makes new ones.
 		/// </summary>
 		void DisarmTriggers() {
 			try {
@@ -959,6 +962,7 @@ namespace HF_Wedge {
 					try {
 						TC.RemoveMapping(triggerID, consumerName);
 					} catch (Exception) {}
+					TC.Dispose();
 				}
 			} catch (Exception ex) {
 		        MessageBox.Show("Disarm Triggers failed: " + ex.Message);
