@@ -81,8 +81,8 @@ namespace HF_Demo
                     lstVw_Cnsl.Items.Add(new ListViewItem("< (HEX): " + hex));
                     lstVw_Cnsl.Items[lstVw_Cnsl.Items.Count - 1].ForeColor = System.Drawing.Color.Black;
 
-                    string send = ConvertHelpers.HexConvertToString(retbuf, "");
-                    lstVw_Cnsl.Items.Add(new ListViewItem(string.Format("< (ASCII): {0} ", send)));
+                    string ascii = ConvertHelpers.HexConvertToString(retbuf, "");
+                    lstVw_Cnsl.Items.Add(new ListViewItem(string.Format("< (ASCII): {0} ", ascii)));
                 }
                 catch (InvalidCastException exc)
                 {

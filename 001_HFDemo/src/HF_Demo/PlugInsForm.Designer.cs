@@ -89,7 +89,7 @@ namespace HF_Demo
             this.bt_Launch.Size = new System.Drawing.Size(135, 50);
             this.bt_Launch.TabIndex = 5;
             this.bt_Launch.Text = "LAUNCH";
-            this.bt_Launch.Click += new System.EventHandler(this.BtLaunchClick1);
+            this.bt_Launch.Click += new System.EventHandler(this.BtLaunchClick);
             // 
             // PlugInsForm
             // 

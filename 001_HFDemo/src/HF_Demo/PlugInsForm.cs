@@ -90,7 +90,7 @@ namespace HF_Demo
             LoadPlugins();
         }
 
-        private void BtLaunchClick1(object sender, EventArgs e)
+        private void BtLaunchClick(object sender, EventArgs e)
         {
             try
             {

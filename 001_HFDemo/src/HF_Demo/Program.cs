@@ -34,9 +34,9 @@ namespace HF_Demo
             string appInstanceName = "HF Keyboard Wedge";
             // The wedge program holds the same reader, so its presence blocks the demo; the
             // manager is disposed right after the check.
-            using (AppExecutionManager clAppExecManager0 = new AppExecutionManager(appInstanceName))
+            using (AppExecutionManager wedgeExecManager = new AppExecutionManager(appInstanceName))
             {
-                if (clAppExecManager0.IsFirstInstance == false)
+                if (wedgeExecManager.IsFirstInstance == false)
                 {
                     MessageBox.Show(appInstanceName + " is running, you should close it before to start the HF Demo",
                                     "Reminder", MessageBoxButtons.OK, MessageBoxIcon.Asterisk,
@@ -49,10 +49,10 @@ namespace HF_Demo
             appInstanceName = "HF Demo";
 			// This manager stays alive for the whole run so a second copy sees this one as the
 			// first instance.
-			using (AppExecutionManager clAppExecManager1 = new AppExecutionManager(appInstanceName))
+			using (AppExecutionManager demoExecManager = new AppExecutionManager(appInstanceName))
             {
                 // Check that another instance has not been launch
-                if (clAppExecManager1.IsFirstInstance == false)
+                if (demoExecManager.IsFirstInstance == false)
                 {
                     // There is already an instance, exits
                     MessageBox.Show(appInstanceName + " already running", "Reminder",

@@ -104,7 +104,7 @@ namespace HF_Demo
 
 
         // comparator function used for sorting
-        private int CompareSubItmes(ListViewItem item1, ListViewItem item2)
+        private int CompareReadCounts(ListViewItem item1, ListViewItem item2)
         {
             try
             {
@@ -128,7 +128,7 @@ namespace HF_Demo
 
 
         // comparator function used for sorting
-        private int CompareSubItmes2(ListViewItem item1, ListViewItem item2)
+        private int CompareTagIds(ListViewItem item1, ListViewItem item2)
         {
             try
             {
@@ -164,11 +164,11 @@ namespace HF_Demo
                 {
                     if (_column == 0)
                     {
-                        _lstvwItem.Sort(CompareSubItmes2);
+                        _lstvwItem.Sort(CompareTagIds);
                     }
                     else if (_column == 1)
                     {
-                        _lstvwItem.Sort(CompareSubItmes);
+                        _lstvwItem.Sort(CompareReadCounts);
                     }
                 }
             }

@@ -150,7 +150,7 @@ namespace HF_Demo
             Menu = mainMenu1;
             Name = "ScriptForm";
             Text = "Script";
-            Load += HyperTerminalFormLoad;
+            Load += ScriptFormLoad;
             ResumeLayout(false);
         }
 
@@ -318,10 +318,10 @@ namespace HF_Demo
                 reader_stopWatch.Stop(); 
                 RFIDHelpers.CheckErrors(retVal);
                 result = retVal.ConvertByteArrayToHexString();
-                string result2 = ConvertHelpers.HexConvertToString(retVal, "");
+                string asciiResult = ConvertHelpers.HexConvertToString(retVal, "");
                 // The expected value is compared either with the hex text or with the text decoded
                 // from the bytes, as the step chooses.
-                resultChecker(t, t.ReturnValueHexFormat?result:result2);
+                resultChecker(t, t.ReturnValueHexFormat?result:asciiResult);
                 if (comboBoxDisplayFormat.SelectedIndex == 0 || comboBoxDisplayFormat.SelectedIndex == 2)
                 {
                     PrintLine(String.Format("RX[{1:000}] HEX < {0} ", result, reader_stopWatch.ElapsedMilliseconds)
@@ -329,7 +329,7 @@ namespace HF_Demo
                 }
                 if (comboBoxDisplayFormat.SelectedIndex == 1 || comboBoxDisplayFormat.SelectedIndex == 2)
                 {
-                    PrintLine(String.Format("RX[{1:000}]ASCII< {0} ", result2, reader_stopWatch.ElapsedMilliseconds)
+                    PrintLine(String.Format("RX[{1:000}]ASCII< {0} ", asciiResult, reader_stopWatch.ElapsedMilliseconds)
                         , Color.RoyalBlue);
                 }
 
@@ -515,7 +515,7 @@ namespace HF_Demo
             return;
         }
 
-        void HyperTerminalFormLoad(object sender, System.EventArgs e)
+        void ScriptFormLoad(object sender, System.EventArgs e)
         {
             RetrieveScripts();
             LoadDetectedScripts();
