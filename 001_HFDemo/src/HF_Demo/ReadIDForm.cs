@@ -460,7 +460,7 @@ namespace HF_Demo
                 var pRet = _reader.Protocol("s");
                 RFIDHelpers.CheckErrors(pRet);
 
-                tagType = Convert.ToByte(pRet[0]);
+                tagType = pRet[0];
 
                 // The reply bytes become one hex string; the first byte is the tag type, so its
                 // two hex characters are dropped to leave the tag ID. Example: bytes 01-E0-04 give
@@ -495,7 +495,7 @@ namespace HF_Demo
                 //display tag type only if the option is checked
                 if (checkBoxTagType.Checked)
                 {
-                    var tagTypeDesc = RFIDHelpers.GetTagType(Convert.ToByte(tagType));
+                    var tagTypeDesc = RFIDHelpers.GetTagType(tagType);
 
                     tagTypeDesc = tagTypeDesc + ": ";
 

@@ -215,7 +215,7 @@ namespace HF_Demo
         {
             try
             {
-                XmlSerializer serializer = new XmlSerializer(new Script().GetType());
+                XmlSerializer serializer = new XmlSerializer(typeof(Script));
                 // The forward slash is appended after a path that already ends in a backslash,
                 // giving ".../\Scripts".
                 string scriptFolderPath = IOHelpers.ApplicationPath + "/Scripts";
