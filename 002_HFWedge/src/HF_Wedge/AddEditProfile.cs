@@ -387,10 +387,10 @@ namespace HF_Wedge
             // In edit mode the name box is disabled and the duplicate check does not apply.
             if (Editing == false)
             {
-                string Text = comboBoxProfileName.SelectedItem.ToString();
+                string profileName = comboBoxProfileName.SelectedItem.ToString();
                 foreach (ScanProfile scProf in _listScanProfile)
                 {
-                    if (Text.Equals(scProf.ProfileName))
+                    if (profileName.Equals(scProf.ProfileName))
                     {
                         MessageBox.Show("This profile already exist");
                         // Falls back to the first name not already used by a profile.

@@ -29,7 +29,7 @@ namespace HF_Wedge
             // Forms controls may only be touched from the thread that created them.
             if (this.InvokeRequired)
             {
-                base.Invoke(new DDisplay4(this.Display), new object[] { message, activeShow, backColor, foreColor });
+                base.Invoke(new DisplayInColorsHandler(this.Display), new object[] { message, activeShow, backColor, foreColor });
             }
             else
             {
@@ -56,7 +56,7 @@ namespace HF_Wedge
         {
             if (this.InvokeRequired)
             {
-                base.Invoke(new DDisplay3(this.Display), new object[] { message, activeShow, backColor });
+                base.Invoke(new DisplayOnBackColorHandler(this.Display), new object[] { message, activeShow, backColor });
             }
             else
             {
@@ -70,7 +70,7 @@ namespace HF_Wedge
         {
             if (this.InvokeRequired)
             {
-                base.Invoke(new DDisplay2(this.Display), new object[] { message, activeShow });
+                base.Invoke(new DisplayShownHandler(this.Display), new object[] { message, activeShow });
             }
             else
             {
@@ -82,7 +82,7 @@ namespace HF_Wedge
         {
             if (this.InvokeRequired)
             {
-                base.Invoke(new DDisplay(this.Display), new object[] { message });
+                base.Invoke(new DisplayHandler(this.Display), new object[] { message });
             }
             else
             {
@@ -149,12 +149,12 @@ namespace HF_Wedge
         /// One delegate per overload, matching its parameters, so Invoke can re-enter the right
         /// one.
         /// </summary>
-        private delegate void DDisplay(string message);
+        private delegate void DisplayHandler(string message);
 
-        private delegate void DDisplay2(string message, bool activeShow);
+        private delegate void DisplayShownHandler(string message, bool activeShow);
 
-        private delegate void DDisplay3(string message, bool activeShow, Color backColor);
+        private delegate void DisplayOnBackColorHandler(string message, bool activeShow, Color backColor);
 
-        private delegate void DDisplay4(string message, bool activeShow, Color backColor, Color foreColor);
+        private delegate void DisplayInColorsHandler(string message, bool activeShow, Color backColor, Color foreColor);
     }
 }

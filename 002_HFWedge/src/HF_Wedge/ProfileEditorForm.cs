@@ -224,7 +224,7 @@ namespace HF_Wedge
 			this.bt_OK = new System.Windows.Forms.Button();
 			this.bt_rmv = new System.Windows.Forms.Button();
 			this.bt_Edit = new System.Windows.Forms.Button();
-			this.col_ProfileNAme = new System.Windows.Forms.ColumnHeader();
+			this.col_ProfileName = new System.Windows.Forms.ColumnHeader();
 			this.bt_Add = new System.Windows.Forms.Button();
 			this.col_Action = new System.Windows.Forms.ColumnHeader();
 			this.listView1 = new System.Windows.Forms.ListView();
@@ -291,10 +291,10 @@ namespace HF_Wedge
 			this.bt_Edit.Text = "EDIT";
 			this.bt_Edit.Click += new System.EventHandler(this.BtEditClick);
 			//
-			// col_ProfileNAme
+			// col_ProfileName
 			//
-			this.col_ProfileNAme.Text = "Profile";
-			this.col_ProfileNAme.Width = 60;
+			this.col_ProfileName.Text = "Profile";
+			this.col_ProfileName.Width = 60;
 			//
 			// bt_Add
 			//
@@ -314,7 +314,7 @@ namespace HF_Wedge
 			//
 			// listView1
 			//
-			this.listView1.Columns.Add(this.col_ProfileNAme);
+			this.listView1.Columns.Add(this.col_ProfileName);
 			this.listView1.Columns.Add(this.col_Action);
 			this.listView1.Columns.Add(this.col_Trigger);
 			this.listView1.FullRowSelect = true;
@@ -358,7 +358,7 @@ namespace HF_Wedge
         private Button bt_OK;
         private Button bt_rmv;
         private Button bt_Edit;
-        private ColumnHeader col_ProfileNAme;
+        private ColumnHeader col_ProfileName;
         private Button bt_Add;
         private ColumnHeader col_Action;
         private ListView listView1;

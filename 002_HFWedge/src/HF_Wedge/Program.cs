@@ -14,21 +14,21 @@ namespace HF_Wedge
         [MTAThread]
         private static void Main()
         {
-            string oEMInfo = Device.OEMInfo;
+            string oemInfo = Device.OEMInfo;
             // Only a device whose OEM string contains "7528" may run; any other shows the OEM
             // string and exits.
-            if (oEMInfo.IndexOf("7528") == -1)
+            if (oemInfo.IndexOf("7528") == -1)
             {
-                MessageBox.Show(string.Format("This device is not a WAP4. It will not be able to start this demo. Please check and get the good installer. Current device is {0}", oEMInfo));
+                MessageBox.Show(string.Format("This device is not a WAP4. It will not be able to start this demo. Please check and get the good installer. Current device is {0}", oemInfo));
             }
             else
             {
                 string strExecName = "HF Demo";
                 // The manager is disposed right after the check, so it only detects the demo and
                 // does not hold its name.
-                using (AppExecutionManager manager = new AppExecutionManager(strExecName))
+                using (AppExecutionManager demoManager = new AppExecutionManager(strExecName))
                 {
-                    if (!manager.IsFirstInstance)
+                    if (!demoManager.IsFirstInstance)
                     {
                         MessageBox.Show(strExecName + " is running, you should close it before to start the HF Keyboard Wedge", "Reminder", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         return;
@@ -37,9 +37,9 @@ namespace HF_Wedge
                 strExecName = "HF Keyboard Wedge";
                 // This manager stays alive for the whole run, keeping the single-instance claim
                 // until the wedge exits.
-                using (AppExecutionManager manager2 = new AppExecutionManager(strExecName))
+                using (AppExecutionManager wedgeManager = new AppExecutionManager(strExecName))
                 {
-                    if (manager2.IsFirstInstance)
+                    if (wedgeManager.IsFirstInstance)
                     {
                         KWSettings kwSettings = new KWSettings {
                             AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName)
