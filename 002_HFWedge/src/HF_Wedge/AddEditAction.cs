@@ -103,7 +103,7 @@ namespace HF_Wedge
 
             if (!CommonFunctions.isPrintableChar(_newAction.fieldSizeAndChars.PrefixChar))
             {
-                lbl_prfx.Text = PsionRFIDDemo.KeyHandler.VirtualKeys.GetName((int)_newAction.fieldSizeAndChars.PrefixChar);
+                lbl_prfx.Text = PsionRFIDDemo.KeyHandler.VirtualKeys.GetName(_newAction.fieldSizeAndChars.PrefixChar);
             }
             else
             {
@@ -112,7 +112,7 @@ namespace HF_Wedge
 
             if (!CommonFunctions.isPrintableChar(_newAction.fieldSizeAndChars.SuffixChar))
             {
-                lbl_sfx.Text = PsionRFIDDemo.KeyHandler.VirtualKeys.GetName((int)_newAction.fieldSizeAndChars.SuffixChar);
+                lbl_sfx.Text = PsionRFIDDemo.KeyHandler.VirtualKeys.GetName(_newAction.fieldSizeAndChars.SuffixChar);
             }
             else
             {

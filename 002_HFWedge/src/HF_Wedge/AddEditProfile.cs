@@ -317,36 +317,36 @@ namespace HF_Wedge
             {
                 ScanProfile.Action action = new ScanProfile.Action();
                 // Only the first selected row is edited.
-                float index = listView1.SelectedIndices[0];
+                int index = listView1.SelectedIndices[0];
                 if (index != -1)
                 {
-                    AddEditAction wfrmaddEditAction = new AddEditAction(Actions[(int)index]);
+                    AddEditAction wfrmaddEditAction = new AddEditAction(Actions[index]);
                     wfrmaddEditAction.ShowDialog();
                     if (wfrmaddEditAction.GetNewAction(ref action))
                     {
-                        Actions[(int)index] = action;
+                        Actions[index] = action;
 
                         // Sub-items are cleared and rebuilt so the prefix and suffix columns
                         // reflect the new action.
-                        listView1.Items[(int)index].SubItems.Clear();
+                        listView1.Items[index].SubItems.Clear();
 
-                        listView1.Items[(int)index].Text = action.ReadType.ToString();
+                        listView1.Items[index].Text = action.ReadType.ToString();
 
                         if (!PsionRFIDDemo.CommonFunctions.isPrintableChar(action.fieldSizeAndChars.PrefixChar))
                         {
-                            listView1.Items[(int)index].SubItems.Add(PsionRFIDDemo.KeyHandler.VirtualKeys.GetName(action.fieldSizeAndChars.PrefixChar));
+                            listView1.Items[index].SubItems.Add(PsionRFIDDemo.KeyHandler.VirtualKeys.GetName(action.fieldSizeAndChars.PrefixChar));
                         }
                         else
                         {
-                            listView1.Items[(int)index].SubItems.Add(action.fieldSizeAndChars.PrefixChar.ToString());
+                            listView1.Items[index].SubItems.Add(action.fieldSizeAndChars.PrefixChar.ToString());
                         }
                         if (!PsionRFIDDemo.CommonFunctions.isPrintableChar(action.fieldSizeAndChars.SuffixChar))
                         {
-                            listView1.Items[(int)index].SubItems.Add(PsionRFIDDemo.KeyHandler.VirtualKeys.GetName(action.fieldSizeAndChars.SuffixChar));
+                            listView1.Items[index].SubItems.Add(PsionRFIDDemo.KeyHandler.VirtualKeys.GetName(action.fieldSizeAndChars.SuffixChar));
                         }
                         else
                         {
-                            listView1.Items[(int)index].SubItems.Add(action.fieldSizeAndChars.SuffixChar.ToString());
+                            listView1.Items[index].SubItems.Add(action.fieldSizeAndChars.SuffixChar.ToString());
                         }
                     }
                     wfrmaddEditAction.Dispose();

@@ -126,7 +126,7 @@ namespace HF_Wedge
             this._txtMessage.Location = new Point(3, 3);
             this._txtMessage.Multiline = true;
             this._txtMessage.Name = "_txtMessage";
-            this._txtMessage.Size = new Size(0xde, 0x4c);
+            this._txtMessage.Size = new Size(222, 76);
             this._txtMessage.TabIndex = 0;
             this._txtMessage.TabStop = false;
             this._txtMessage.Text = "Scanning ...";
@@ -135,7 +135,7 @@ namespace HF_Wedge
             base.AutoScaleMode = AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.BackColor = Color.WhiteSmoke;
-            base.ClientSize = new Size(0xe4, 0x52);
+            base.ClientSize = new Size(228, 82);
             base.ControlBox = false;
             base.Controls.Add(this._pl);
             base.FormBorderStyle = FormBorderStyle.None;

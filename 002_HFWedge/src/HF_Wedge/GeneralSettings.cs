@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using System.Reflection.Emit;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Reflection;
 
@@ -145,8 +143,8 @@ namespace HF_Wedge
 		
 		void TreeView1KeyDown(object sender, KeyEventArgs e)
 		{
-			// Group nodes have no Tag, so Enter on them does nothing. Key value 13 is Enter.
-			if (treeView1.SelectedNode.Tag!=null && e.KeyValue==13)
+			// Group nodes have no Tag, so Enter on them does nothing.
+			if (treeView1.SelectedNode.Tag!=null && e.KeyCode==Keys.Enter)
 			{
 				// The case labels must match the Tag strings set in InitializeComponent, not the
 				// shown text. The delay node's Tag and Text differ.

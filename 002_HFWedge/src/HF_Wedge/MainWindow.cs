@@ -77,9 +77,7 @@ namespace HF_Wedge {
 				Height = Screen.PrimaryScreen.WorkingArea.Height;
 				this._readerErrMess = new List<string>();
 				this._lstConsummerTriggerCpl = new List<TriggerConsummerCpl>();
-				this._kwSettings = new KWSettings();
-				// The fresh KWSettings is replaced at once by the caller's settings, and the sound
-				// paths below depend on its AppPath.
+				// The sound paths below depend on the AppPath of the caller's settings.
 				this._kwSettings = settings;
 				this._beepSuccess = new SoundPlayer(_kwSettings.AppPath + "/Sounds/BeepScanGood.wav");
 				this._beepFail = new SoundPlayer(_kwSettings.AppPath + "/Sounds/BeepScanError.wav");
@@ -485,7 +483,7 @@ namespace HF_Wedge {
 										
 								        // Only the formatted value is typed here. Prefix and
 								        // suffix are sent on their own, before and after it.
-								        KeySender.SendKeys(strResult.ToString(CultureInfo.InvariantCulture));
+								        KeySender.SendKeys(strResult);
 								            
 								        // The suffix follows the same rule as the prefix:
 								        // printable characters are typed, anything else is sent as
@@ -723,7 +721,7 @@ namespace HF_Wedge {
 		
 		void SerializeKWSettings() {
 			try {
-				XmlSerializer mySerializer = new XmlSerializer(new KWSettings().GetType());
+				XmlSerializer mySerializer = new XmlSerializer(typeof(KWSettings));
 				FileStream myFileStream = new FileStream(this._kwSettings.AppPath + "/KWSettings.xml", FileMode.Create);
 				try {
 					mySerializer.Serialize(myFileStream, this._kwSettings);
@@ -743,7 +741,7 @@ namespace HF_Wedge {
 		/// </summary>
 		public static bool DeSerializeKWSettings(ref KWSettings settings) {
 			try {
-				XmlSerializer x = new XmlSerializer(new KWSettings().GetType());
+				XmlSerializer x = new XmlSerializer(typeof(KWSettings));
 				
 				try {
 					DirectoryInfo dir = new DirectoryInfo(settings.AppPath);
@@ -776,7 +774,7 @@ namespace HF_Wedge {
 			this._lstScanProfile.Clear();
 			try {
 				string profilesFolderPath = this._kwSettings.AppPath + "/Profiles";
-		        XmlSerializer x = new XmlSerializer(new ScanProfile().GetType());
+		        XmlSerializer x = new XmlSerializer(typeof(ScanProfile));
 
 		        try {
 		            // Extract .xml file
@@ -790,7 +788,7 @@ namespace HF_Wedge {
 						}
 			   		}	
 		        } catch (Exception ex) {
-					if (ex.GetType() == new DirectoryNotFoundException().GetType()) {
+					if (ex.GetType() == typeof(DirectoryNotFoundException)) {
 						try {
 							Directory.CreateDirectory(profilesFolderPath);
 						} catch (Exception) {}
@@ -806,7 +804,7 @@ namespace HF_Wedge {
 				this._fileStream = new FileStream(this._kwSettings.AppPath + "/KWSettings.xml", FileMode.Create);
 				XmlSerializer mySerializer;
 				try {
-		            mySerializer = new XmlSerializer(new KWSettings().GetType());                                    
+		            mySerializer = new XmlSerializer(typeof(KWSettings));                                    
                     mySerializer.Serialize(this._fileStream, this._kwSettings);
 		        } catch (SerializationException ex) {
 		            MessageBox.Show("Serialization Exception" + ex.Message);

@@ -4,8 +4,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using System.Reflection.Emit;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using PsionTeklogix.Trigger;
@@ -53,8 +51,7 @@ namespace HF_Wedge
 		        }
 		        Directory.CreateDirectory(directory);
 		            
-		        ScanProfile scanProfileSerializable=new ScanProfile();  
-		        XmlSerializer mySerializer =new XmlSerializer(scanProfileSerializable.GetType());
+		        XmlSerializer mySerializer =new XmlSerializer(typeof(ScanProfile));
 		        
 		        foreach(var scanProfile in listScanProfile)
 		        {
@@ -138,17 +135,17 @@ namespace HF_Wedge
 				if (listView1.SelectedIndices.Count>0)
 				{
 					ScanProfile editedScanProfile=new ScanProfile();
-					float selectedIndice=(listView1.SelectedIndices[0]);
+					int selectedIndex=listView1.SelectedIndices[0];
 				
-					if  (selectedIndice != -1)
+					if  (selectedIndex != -1)
 					{
-						AddEditProfile add_profile=new AddEditProfile(_listScanProfile,_listScanProfile[(int) selectedIndice]);
+						AddEditProfile add_profile=new AddEditProfile(_listScanProfile,_listScanProfile[selectedIndex]);
 						add_profile.ShowDialog();
 						// The list changes only when GetEditedNewProfile returns true, whatever
 						// the button pressed.
 						if (add_profile.GetEditedNewProfile(ref editedScanProfile))
 						{
-							_listScanProfile[(int) selectedIndice] = editedScanProfile;
+							_listScanProfile[selectedIndex] = editedScanProfile;
 							RefreshlistView ();
 						}
 	                    add_profile.Dispose();

@@ -49,9 +49,9 @@ namespace HF_Wedge
                         bool correct = MainWindow.DeSerializeKWSettings(ref kwSettings);
                         if (kwSettings.AutoConnect)
                         {
-                            // With auto-connect the start is delayed by 0x2710 ms, i.e. 10
-                            // seconds, before the window is built.
-                            Thread.Sleep(0x2710);
+                            // With auto-connect the start is delayed by 10 seconds before the
+                            // window is built.
+                            Thread.Sleep(10000);
                         }
                         MainWindow w = new MainWindow(kwSettings, correct);
                         Cursor.Current = Cursors.Default;

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace HF_Wedge {
     class RFID_Read_Functions {

@@ -2,9 +2,6 @@ namespace HF_Wedge
 {
     using System;
     using System.Collections.Generic;
-    using System.ComponentModel.Design;
-    using System.Resources;
-    using System.Runtime.CompilerServices;
     using Psion.RFID.HF;
     using PsionTeklogix.Keyboard;
 
